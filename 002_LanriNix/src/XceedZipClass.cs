@@ -1,15 +1,19 @@
+// Stands in for the Xceed Zip ActiveX: managed, doing its work on System.IO.Compression.
 namespace LanriNix
 {
     using System;
     using System.ComponentModel;
+    using System.IO;
+    using System.IO.Compression;
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
+    using System.Text.RegularExpressions;
 
     /// <summary>
     /// The source interface string ends in two null characters, which close the list of event
     /// interfaces.
     /// </summary>
-    [ComSourceInterfaces("LanriNix._IXceedZipEvents\x0000\x0000"), ComImport, ClassInterface(ClassInterfaceType.None), TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FLicensed), Guid("DB797690-40E0-11D2-9BD5-0060082AE372")]
+    [ComSourceInterfaces("LanriNix._IXceedZipEvents\x0000\x0000"), ClassInterface(ClassInterfaceType.None), TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FLicensed), Guid("DB797690-40E0-11D2-9BD5-0060082AE372")]
     public class XceedZipClass : IXceedZip, XceedZip, _IXceedZipEvents_Event
     {
         /// <summary>
@@ -17,8 +21,11 @@ namespace LanriNix
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall), DispId(3001)]
         public virtual extern void AddFilesToExclude([In, MarshalAs(UnmanagedType.BStr)] string sFileMask);
-        [MethodImpl(MethodImplOptions.InternalCall), DispId(3000)]
-        public virtual extern void AddFilesToProcess([In, MarshalAs(UnmanagedType.BStr)] string sFileMask);
+        [DispId(3000)]
+        public virtual void AddFilesToProcess([In, MarshalAs(UnmanagedType.BStr)] string sFileMask)
+        {
+            FilesToProcess = FilesToProcess == "" ? sFileMask : FilesToProcess + "|" + sFileMask;
+        }
         /// <summary>
         /// A negative DispId is a standard dispatch ID, so containers can show the about box
         /// without knowing this class.
@@ -27,8 +34,14 @@ namespace LanriNix
         public virtual extern void AboutBox();
         [MethodImpl(MethodImplOptions.InternalCall), DispId(5000)][return: MarshalAs(UnmanagedType.BStr)]
         public virtual extern string GetErrorDescription([In] xcdValueType xType, [In] int lValue);
-        [MethodImpl(MethodImplOptions.InternalCall), DispId(5999)]
-        public virtual extern bool License([In, MarshalAs(UnmanagedType.BStr)] string sLicense);
+        /// <summary>
+        /// No key is accepted: the work is done without one.
+        /// </summary>
+        [DispId(5999)]
+        public virtual bool License([In, MarshalAs(UnmanagedType.BStr)] string sLicense)
+        {
+            return false;
+        }
         /// <summary>
         /// The returned bool reports whether the configuration loaded; check it before relying on
         /// the Sfx settings.
@@ -63,10 +76,58 @@ namespace LanriNix
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall), DispId(3100)]
         public virtual extern xcdError PreviewFiles([In] bool bCalcCompSize = false);
-        [MethodImpl(MethodImplOptions.InternalCall), DispId(3104)]
-        public virtual extern xcdError Unzip();
-        [MethodImpl(MethodImplOptions.InternalCall), DispId(3103)]
-        public virtual extern xcdError Zip();
+        [DispId(3104)]
+        public virtual xcdError Unzip()
+        {
+            ZipArchive archive = OpenZip(FileMode.Open, ZipArchiveMode.Read);
+            if (archive == null)
+                return xcdError.xerOpenZipFile;
+            using (archive)
+            {
+                if (archive.Entries.Count == 0)
+                    return xcdError.xerEmptyZipFile;
+                int extracted = 0;
+                foreach (ZipArchiveEntry entry in archive.Entries)
+                {
+                    if (entry.Name == "" || (FilesToProcess != "" && !MatchesMask(entry.Name)))
+                        continue;
+                    string target = Path.Combine(UnzipToFolder, PreservePaths ? entry.FullName : entry.Name);
+                    Directory.CreateDirectory(Path.GetDirectoryName(target));
+                    entry.ExtractToFile(target, true);
+                    extracted++;
+                }
+                return extracted == 0 ? xcdError.xerNothingToDo : xcdError.xerSuccess;
+            }
+        }
+        [DispId(3103)]
+        public virtual xcdError Zip()
+        {
+            var files = new System.Collections.Generic.List<string>();
+            foreach (string mask in FilesToProcess.Split('|'))
+            {
+                string folder = Path.GetDirectoryName(mask);
+                if (folder == "")
+                    folder = ".";
+                if (mask != "" && Directory.Exists(folder))
+                    files.AddRange(Array.FindAll(Directory.GetFiles(folder), file => Matches(Path.GetFileName(file), mask)));
+            }
+            if (files.Count == 0)
+                return xcdError.xerNothingToDo;
+            ZipArchive archive = OpenZip(FileMode.OpenOrCreate, ZipArchiveMode.Update);
+            if (archive == null)
+                return xcdError.xerOpenZipFile;
+            using (archive)
+                foreach (string file in files)
+                {
+                    string full = Path.GetFullPath(file);
+                    string name = PreservePaths ? full.Substring(Path.GetPathRoot(full).Length).Replace('\\', '/') : Path.GetFileName(full);
+                    ZipArchiveEntry existing = archive.GetEntry(name);
+                    if (existing != null)
+                        existing.Delete();
+                    archive.CreateEntryFromFile(full, name);
+                }
+            return xcdError.xerSuccess;
+        }
         [MethodImpl(MethodImplOptions.InternalCall), DispId(3101)]
         public virtual extern xcdError ListZipContents();
         [MethodImpl(MethodImplOptions.InternalCall), DispId(3203)]
@@ -97,5 +158,47 @@ namespace LanriNix
         public virtual extern string get_SfxStrings([In] xcdSfxStrings xIndex);
         [MethodImpl(MethodImplOptions.InternalCall), SpecialName, TypeLibFunc(TypeLibFuncFlags.FNonBrowsable), DispId(504)]
         public virtual extern void set_SfxStrings([In] xcdSfxStrings xIndex, [In, MarshalAs(UnmanagedType.BStr)] string pVal);
+
+        public virtual bool PreservePaths { get; set; } = true;
+        public virtual string FilesToProcess { get; set; } = "";
+        public virtual string ZipFilename { get; set; } = "";
+        public virtual string UnzipToFolder { get; set; } = "";
+
+        /// <summary>
+        /// The masks of FilesToProcess are kept apart by '|'.
+        /// </summary>
+        private bool MatchesMask(string fileName)
+        {
+            foreach (string mask in FilesToProcess.Split('|'))
+                if (mask != "" && Matches(fileName, mask))
+                    return true;
+            return false;
+        }
+
+        /// <summary>
+        /// The wildcards of the mask's file name are matched against the whole file name, case left aside.
+        /// </summary>
+        private static bool Matches(string fileName, string mask)
+        {
+            return Regex.IsMatch(fileName, "^" + Regex.Escape(Path.GetFileName(mask)).Replace("\\*", ".*").Replace("\\?", ".") + "$", RegexOptions.IgnoreCase);
+        }
+
+        /// <summary>
+        /// Returns null when ZipFilename can't be opened or read as a zip.
+        /// </summary>
+        private ZipArchive OpenZip(FileMode fileMode, ZipArchiveMode zipMode)
+        {
+            FileStream stream = null;
+            try
+            {
+                stream = File.Open(ZipFilename, fileMode, zipMode == ZipArchiveMode.Read ? FileAccess.Read : FileAccess.ReadWrite);
+                return new ZipArchive(stream, zipMode);
+            }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is InvalidDataException)
+            {
+                stream?.Dispose();
+                return null;
+            }
+        }
     }
 }
