@@ -112,7 +112,9 @@ namespace WebReference1
 			{
 				// Points at the production endpoint by default; assign Url afterwards to target
 				// another host.
-				Url = "https://www.prod.ralnevo.gouv.qc.ca/tip/OP/OPX_GereEchgInfoPaimt/OPX1_ServTranfMsgFich_ws/DestinataireDP.asmx";
+				string urlSetting = System.Configuration.ConfigurationManager.AppSettings["CyberRalnevo.WebReference1.DestinataireDP"];
+				if (urlSetting != null) Url = urlSetting;
+				else Url = "https://www.prod.ralnevo.gouv.qc.ca/tip/OP/OPX_GereEchgInfoPaimt/OPX1_ServTranfMsgFich_ws/DestinataireDP.asmx";
 
 			}
 
@@ -300,7 +302,9 @@ namespace WebReference3
 			public DestinataireFichierErreur() : base()
 			{
 				// Defaults to the production endpoint, like the upload client.
-				Url = "https://www.prod.ralnevo.gouv.qc.ca/tip/OP/OPX_GereEchgInfoPaimt/OPX1_ServTranfMsgFich_ws/DestinataireFichierErreur.asmx";
+				string urlSetting = System.Configuration.ConfigurationManager.AppSettings["CyberRalnevo.WebReference3.DestinataireFichierErreur"];
+				if (urlSetting != null) Url = urlSetting;
+				else Url = "https://www.prod.ralnevo.gouv.qc.ca/tip/OP/OPX_GereEchgInfoPaimt/OPX1_ServTranfMsgFich_ws/DestinataireFichierErreur.asmx";
 
 			}
 

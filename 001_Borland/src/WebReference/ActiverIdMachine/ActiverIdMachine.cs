@@ -19,7 +19,9 @@ public class ActiverIdMachine : System.Web.Services.Protocols.SoapHttpClientProt
     public ActiverIdMachine() {
         // Default endpoint; setting Url after construction redirects every call made through this
         // instance.
-        this.Url = "https://www.prod.ralnevo.gouv.qc.ca/Tipaia/OP/OPY_InscSuspAgenc/OPY1_ActivI" +
+        string urlSetting = System.Configuration.ConfigurationManager.AppSettings["CyberRalnevo.WebReference.ActiverIdMachine"];
+        if (urlSetting != null) this.Url = urlSetting;
+        else this.Url = "https://www.prod.ralnevo.gouv.qc.ca/Tipaia/OP/OPY_InscSuspAgenc/OPY1_ActivI" +
         "dMachin_ws/ActiverIdMachine.asmx";
     }
     [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/OPY1_ActivIdMachin_ws/ActivIdMachin_ws/ActiverIDMachine", RequestNamespace="http://tempuri.org/OPY1_ActivIdMachin_ws/ActivIdMachin_ws", ResponseNamespace="http://tempuri.org/OPY1_ActivIdMachin_ws/ActivIdMachin_ws", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]

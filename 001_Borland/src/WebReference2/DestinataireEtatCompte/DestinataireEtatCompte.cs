@@ -21,7 +21,9 @@ public class DestinataireEtatCompte : Microsoft.Web.Services.WebServicesClientPr
     
     public DestinataireEtatCompte() {
         // Default endpoint; set Url before calling to target a different server.
-        this.Url = "https://www.prod.ralnevo.gouv.qc.ca/tip/OP/OPX_GereEchgInfoPaimt/OPX1_ServTranfMsgFich_ws/DestinataireEtatCompte.asmx";
+        string urlSetting = System.Configuration.ConfigurationManager.AppSettings["CyberRalnevo.WebReference2.DestinataireEtatCompte"];
+        if (urlSetting != null) this.Url = urlSetting;
+        else this.Url = "https://www.prod.ralnevo.gouv.qc.ca/tip/OP/OPX_GereEchgInfoPaimt/OPX1_ServTranfMsgFich_ws/DestinataireEtatCompte.asmx";
     }
     
     [System.Web.Services.Protocols.SoapHeaderAttribute("EnteteRALNEVOValue", Direction = System.Web.Services.Protocols.SoapHeaderDirection.InOut)]

@@ -14,7 +14,9 @@ namespace WebReference4.GenererIdMachine
 		{
 			// The default endpoint is set here; callers can point at another server by assigning
 			// Url after construction.
-			this.Url = "https://www.agency.example/Tip/OP/OPY_InscSuspAgenc/OPY1_GenerIdMachin_ws/GenererId" +
+			string urlSetting = System.Configuration.ConfigurationManager.AppSettings["CyberRalnevo.WebReference4.GenererIdMachine"];
+			if (urlSetting != null) this.Url = urlSetting;
+			else this.Url = "https://www.agency.example/Tip/OP/OPY_InscSuspAgenc/OPY1_GenerIdMachin_ws/GenererId" +
 				"Machine.asmx";
 		}
 		
