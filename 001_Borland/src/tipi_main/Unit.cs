@@ -3,18 +3,14 @@ using System.Windows.Forms;
 using Borland.Delphi;
 using Borland.Delphi.System;
 using Borland.Vcl;
-using Borland.Delphi.Forms;
 using Borland.Vcl.Controls;
 using Borland.Vcl.Graphics;
 using Borland.Vcl.StdCtrls;
-using Borland.Vcl.Buttons;
 using Borland.Vcl.Dialogs;
 using Borland.Vcl.Classes;
-using Borland.Vcl.ComCtrls;
 using Borland.Vcl.Messages;
 using Borland.Vcl.SysUtils;
 using Borland.Vcl.Windows;
-using Borland.Vcl.Mask;
 using Microsoft.Web.Services;
 using tipi_parm;
 

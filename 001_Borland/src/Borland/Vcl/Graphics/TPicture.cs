@@ -12,7 +12,6 @@ using Borland.Vcl.Types;
 using Borland.Vcl.SysUtils;
 using Borland.Vcl.ExtCtrls;
 using Borland.Vcl.Consts;
-using Borland.Vcl.Buttons;
 
 namespace Borland.Vcl.Graphics
 {

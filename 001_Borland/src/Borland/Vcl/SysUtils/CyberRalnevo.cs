@@ -6,12 +6,8 @@ using Borland.Delphi;
 using Borland.Delphi.System;
 using Borland.Vcl.Classes;
 using Borland.Vcl.SysUtils;
-using Borland.Vcl.RxLibShell;
 using Borland.Vcl.Types;
-using Borland.Vcl.RXCtrls;
 using Borland.Vcl.Windows;
-using Borland.Vcl.RxAniFile;
-using Borland.Vcl.RxMemDS;
 
 namespace Borland.Vcl.SysUtils
 {
