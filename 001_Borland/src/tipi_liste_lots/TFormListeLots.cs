@@ -430,15 +430,15 @@ public class TFormListeLots : Form {
 	}
 
 	/// <summary>
-	/// A file is listed only if its type option is on, ParamStr(2) is the matching mode or empty,
-	/// and the companion file check passes. SAL files follow the VACATION mode, not a SAL mode.
+	/// A file is listed only if its type option is on, ParamStr(2) is the matching mode, empty or
+	/// SERVEUR, and the companion file check passes. SAL files follow the VACATION mode, not a SAL mode.
 	/// </summary>
 	internal bool FichierALister(string NomFichier) {
 		bool Res = false;
 		string S = null;
 
 		if(tipi_global.Unit.ParmCbAlacte) {
-			if((Borland.Delphi.System.Unit.apl(SysUtils.UpperCase(Borland.Delphi.System.Unit.ParamStr(2)), "MEDIRAM") == 0) || ((Borland.Delphi.System.Unit.apl(SysUtils.UpperCase(Borland.Delphi.System.Unit.ParamStr(2)), ""))==0)) {
+			if((Borland.Delphi.System.Unit.apl(SysUtils.UpperCase(Borland.Delphi.System.Unit.ParamStr(2)), "MEDIRAM") == 0) || ((Borland.Delphi.System.Unit.apl(SysUtils.UpperCase(Borland.Delphi.System.Unit.ParamStr(2)), ""))==0) || (Borland.Delphi.System.Unit.apl(SysUtils.UpperCase(Borland.Delphi.System.Unit.ParamStr(2)), "SERVEUR") == 0)) {
 				if(Borland.Delphi.System.Unit.apl(SysUtils.UpperCase(SysUtils.ExtractFileExt(NomFichier)), ".RAM") == 0) {
 					// When the check fails and S names a file, a missing companion is reported.
 					// When S comes back empty, the file is skipped without a message.
@@ -451,7 +451,7 @@ public class TFormListeLots : Form {
 			}
 		}
 		if(tipi_global.Unit.ParmRbDent) {
-			if((Borland.Delphi.System.Unit.apl(SysUtils.UpperCase(Borland.Delphi.System.Unit.ParamStr(2)), "MEDIRAM") == 0) || ((Borland.Delphi.System.Unit.apl(SysUtils.UpperCase(Borland.Delphi.System.Unit.ParamStr(2)), ""))==0)) {
+			if((Borland.Delphi.System.Unit.apl(SysUtils.UpperCase(Borland.Delphi.System.Unit.ParamStr(2)), "MEDIRAM") == 0) || ((Borland.Delphi.System.Unit.apl(SysUtils.UpperCase(Borland.Delphi.System.Unit.ParamStr(2)), ""))==0) || (Borland.Delphi.System.Unit.apl(SysUtils.UpperCase(Borland.Delphi.System.Unit.ParamStr(2)), "SERVEUR") == 0)) {
 				if(Borland.Delphi.System.Unit.apl(SysUtils.UpperCase(SysUtils.ExtractFileExt(NomFichier)), ".DNT") == 0) {
 					if(Unit.AyantRamEtReq(tipi_global.Unit.ParmDirRalnevo, NomFichier, ref S))
 						Res = true;
@@ -462,7 +462,7 @@ public class TFormListeLots : Form {
 			}
 		}
 		if(tipi_global.Unit.ParmCbVac) {
-			if((Borland.Delphi.System.Unit.apl(SysUtils.UpperCase(Borland.Delphi.System.Unit.ParamStr(2)), "VACATION") == 0) || ((Borland.Delphi.System.Unit.apl(SysUtils.UpperCase(Borland.Delphi.System.Unit.ParamStr(2)), ""))==0)) {
+			if((Borland.Delphi.System.Unit.apl(SysUtils.UpperCase(Borland.Delphi.System.Unit.ParamStr(2)), "VACATION") == 0) || ((Borland.Delphi.System.Unit.apl(SysUtils.UpperCase(Borland.Delphi.System.Unit.ParamStr(2)), ""))==0) || (Borland.Delphi.System.Unit.apl(SysUtils.UpperCase(Borland.Delphi.System.Unit.ParamStr(2)), "SERVEUR") == 0)) {
 				if(Borland.Delphi.System.Unit.apl(SysUtils.UpperCase(SysUtils.ExtractFileExt(NomFichier)), ".VAC") == 0) {
 					if(Unit.AyantLotEtReq(tipi_global.Unit.ParmDirRalnevo, NomFichier, ref S))
 						Res = true;
@@ -474,7 +474,7 @@ public class TFormListeLots : Form {
 			}
 		}
 		if(tipi_global.Unit.ParmCbSal) {
-			if((Borland.Delphi.System.Unit.apl(SysUtils.UpperCase(Borland.Delphi.System.Unit.ParamStr(2)), "VACATION") == 0) || ((Borland.Delphi.System.Unit.apl(SysUtils.UpperCase(Borland.Delphi.System.Unit.ParamStr(2)), ""))==0)) {
+			if((Borland.Delphi.System.Unit.apl(SysUtils.UpperCase(Borland.Delphi.System.Unit.ParamStr(2)), "VACATION") == 0) || ((Borland.Delphi.System.Unit.apl(SysUtils.UpperCase(Borland.Delphi.System.Unit.ParamStr(2)), ""))==0) || (Borland.Delphi.System.Unit.apl(SysUtils.UpperCase(Borland.Delphi.System.Unit.ParamStr(2)), "SERVEUR") == 0)) {
 				if(Borland.Delphi.System.Unit.apl(SysUtils.UpperCase(SysUtils.ExtractFileExt(NomFichier)), ".SAL") == 0) {
 					if(Unit.AyantLotEtReq(tipi_global.Unit.ParmDirRalnevo, NomFichier, ref S))
 						Res = true;

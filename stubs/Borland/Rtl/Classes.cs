@@ -72,7 +72,7 @@ namespace Borland.Vcl.Classes
 		public void LoadFromFile(string FileName)
 		{
 			Lines.Clear();
-			using (StreamReader Reader = new StreamReader(FileName, Encoding.Default, true))
+			using (StreamReader Reader = new StreamReader(FileName, Borland.Delphi.System.Unit.AnsiEncoding, true))
 				for (string Line = Reader.ReadLine(); Line != null; Line = Reader.ReadLine())
 					Lines.Add(Line);
 		}

@@ -71,7 +71,7 @@ namespace Borland.Vcl.IniFiles
 				while (End > Start + 1 && Lines[End - 1].Trim() == "") End--;
 				Lines.Insert(End, Entry);
 			}
-			File.WriteAllText(FileName, string.Join(LineBreak, Lines) + LineBreak, Encoding.Default);
+			File.WriteAllText(FileName, string.Join(LineBreak, Lines) + LineBreak, Borland.Delphi.System.Unit.AnsiEncoding);
 		}
 
 		/// <summary>
@@ -92,7 +92,7 @@ namespace Borland.Vcl.IniFiles
 		private List<string> ReadLines()
 		{
 			if (!File.Exists(FileName)) return new List<string>();
-			return new List<string>(File.ReadAllLines(FileName, Encoding.Default));
+			return new List<string>(File.ReadAllLines(FileName, Borland.Delphi.System.Unit.AnsiEncoding));
 		}
 
 		private static bool IsSection(string Line)

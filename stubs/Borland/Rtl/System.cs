@@ -106,16 +106,21 @@ namespace Borland.Delphi.System
 		}
 
 		/// <summary>
+		/// The ANSI code page of a French Windows, which the runtime's text files and BytesOf use.
+		/// </summary>
+		internal static readonly Encoding AnsiEncoding = Encoding.GetEncoding(1252);
+
+		/// <summary>
 		/// BytesOf and StringOf convert with the platform's ANSI encoding.
 		/// </summary>
 		public static byte[] BytesOf(string S)
 		{
-			return Encoding.Default.GetBytes(S ?? "");
+			return AnsiEncoding.GetBytes(S ?? "");
 		}
 
 		public static string StringOf(byte[] Bytes)
 		{
-			return Bytes == null ? "" : Encoding.Default.GetString(Bytes);
+			return Bytes == null ? "" : AnsiEncoding.GetString(Bytes);
 		}
 
 		/// <summary>
