@@ -130,6 +130,7 @@ namespace tipi_global
 			Formepu.LireParametresEpuration();
 			ParmHisto = Formepu.HistoriqueFromParam;
 			ParmRegis = Formepu.RegistresFromParam;
+			ParmMode = Formepu.ModeFromParam;
 			((System.ComponentModel.Component)Formepu).Dispose();
 		}
 		/// <summary>
@@ -766,7 +767,7 @@ namespace tipi_global
 			objXR.ZipFilename = PathNomFichZip;
 			LanriNix.xcdError p_UnzipError;
 			p_UnzipError = objXR.Unzip();
-			if (p_UnzipError == LanriNix.xcdError.xcdNoError)
+			if (p_UnzipError == LanriNix.xcdError.xerSuccess)
 			{
 				dirinfo = new System.IO.DirectoryInfo(dirTmp);
                 // The listing covers every file in dirTmp that matches the mask, including files

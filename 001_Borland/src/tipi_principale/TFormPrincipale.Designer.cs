@@ -1221,7 +1221,7 @@ namespace tipi_principale
             string filtreFile;
             try
             {
-                dInfo = new System.IO.DirectoryInfo(Global.ParmDirLog + "\\");
+                dInfo = new System.IO.DirectoryInfo(Global.ParmDirRalnevo + "\\");
                 dateLimite = GetDateLimiteEpuration(Global.ParmRegis);
                 filtreFile = "E*.zip.bkp";
                 ((Control)FormEpur.LabelEtape).Text = "Étape 5 de 5";

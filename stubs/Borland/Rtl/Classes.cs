@@ -66,13 +66,18 @@ namespace Borland.Vcl.Classes
 		}
 
 		/// <summary>
-		/// Replaces the list with the lines of the file, read in the platform's ANSI encoding unless
-		/// the file starts with a byte order mark. CR LF, LF and CR all end a line.
+		/// Replaces the list with the lines of the file: UTF-8 (the program's own logs) when the
+		/// bytes are valid UTF-8, else the platform's ANSI encoding (the billing software's
+		/// batches). CR LF, LF and CR all end a line.
 		/// </summary>
 		public void LoadFromFile(string FileName)
 		{
+			byte[] Bytes = File.ReadAllBytes(FileName);
+			Encoding Encoding = new UTF8Encoding(false, true);
+			try { Encoding.GetCharCount(Bytes); }
+			catch (DecoderFallbackException) { Encoding = Borland.Delphi.System.Unit.AnsiEncoding; }
 			Lines.Clear();
-			using (StreamReader Reader = new StreamReader(FileName, Borland.Delphi.System.Unit.AnsiEncoding, true))
+			using (StreamReader Reader = new StreamReader(new MemoryStream(Bytes), Encoding, true))
 				for (string Line = Reader.ReadLine(); Line != null; Line = Reader.ReadLine())
 					Lines.Add(Line);
 		}

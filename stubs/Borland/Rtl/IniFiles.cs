@@ -91,8 +91,9 @@ namespace Borland.Vcl.IniFiles
 
 		private List<string> ReadLines()
 		{
-			if (!File.Exists(FileName)) return new List<string>();
-			return new List<string>(File.ReadAllLines(FileName, Borland.Delphi.System.Unit.AnsiEncoding));
+			// Not File.Exists: under MONO_IOMAP it misses a Windows path such as t:\x\y.ini that reading finds.
+			try { return new List<string>(File.ReadAllLines(FileName, Borland.Delphi.System.Unit.AnsiEncoding)); }
+			catch (IOException) { return new List<string>(); }
 		}
 
 		private static bool IsSection(string Line)
