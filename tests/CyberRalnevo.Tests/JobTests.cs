@@ -2,60 +2,47 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
-using System.Reflection;
 using Xunit;
 
 namespace CyberRalnevo.Tests
 {
 	/// <summary>
 	/// The jobs that talk to the RALNEVO, run as the program's users run them: the built program
-	/// started in the workspace against the replacement server (unattended with SERVEUR, as the
-	/// billing software with MEDIRAM), and the dialogs of a user driven in this process.
+	/// started in the workspace against the replacement server, unattended with SERVEUR, as the
+	/// billing software starts it with MEDIRAM, and answered by a user where it asks.
 	/// </summary>
 	public class JobTests : EnProcessus
 	{
 		/// <summary>
-		/// Job 1 and 12: a start without machine id shows "Création d'un identifiant machine";
-		/// Générer, its default button, has the server make the id and its password, which the
-		/// start saves in the settings before it goes on.
-		/// </summary>
-		[Fact]
-		public void Demarrage_SansIdentifiantMachine_LeGenere()
-		{
-			using (var s = new RalnevoServer())
-			{
-				using (var programme = new Desktop(W, s, "LOT", "SERVEUR"))
-				{
-					programme.Key("identifiant machine", "Return");
-					Assert.True(programme.Ended());
-				}
-				string id = Jobs.Lire(W, "IDMachine"), pw = Jobs.Lire(W, "PWMachine");
-				Assert.NotEqual("", pw);
-				Assert.Contains(id + ";61234;" + pw + ";ACTIF", s.Read("machines.txt"));
-				Assert.Equal(Jobs.Aujourdhui, Jobs.Lire(W, "DateMotDePasse"));
-			}
-		}
-
-		/// <summary>
-		/// Job 12 from the menu: with a wrong TIP-I password the server's refusal is shown and
-		/// nothing is saved.
+		/// Jobs 1 and 12: a start without machine id shows "Création d'un identifiant machine"
+		/// (the dialog of the menu too); Générer, its default button, has the server make the id
+		/// and its password, which are saved in the settings. With a wrong TIP-I password the server
+		/// refuses, nothing is saved and the program can't go on.
 		/// </summary>
 		[Theory]
 		[InlineData("secret", true)]
 		[InlineData("faux", false)]
-		public void GenererIdentifiantMachine(string motDePasseTipi, bool genere)
+		public void Demarrage_SansIdentifiantMachine_LeGenere(string motDePasseTipi, bool genere)
 		{
 			using (var s = new RalnevoServer())
 			{
 				Jobs.Regler(W, "Password", motDePasseTipi);
-				Jobs.ServeurEnProcessus(s.Port);
-				string[] vus = Jobs.GenererMachine();
-				string id = Jobs.Lire(W, "IDMachine");
+				using (var programme = new Desktop(W, s, "LOT", "SERVEUR"))
+				{
+					programme.Key("identifiant machine", "Return");
+					if (!genere)
+						programme.Key("Erreur CyberRALNEVO", "Return");
+					Assert.True(programme.Ended());
+				}
+				string id = Jobs.Lire(W, "IDMachine"), pw = Jobs.Lire(W, "PWMachine");
 				Assert.Equal(genere, id != "");
 				if (genere)
-					Assert.Contains(id + ";61234;" + Jobs.Lire(W, "PWMachine") + ";ACTIF", s.Read("machines.txt"));
+				{
+					Assert.Contains(id + ";61234;" + pw + ";ACTIF", s.Read("machines.txt"));
+					Assert.Equal(Jobs.Aujourdhui, Jobs.Lire(W, "DateMotDePasse"));
+				}
 				else
-					Assert.Contains(vus, v => v.Contains("mot de passe TIP-I invalide") && v.Contains("(1001)"));
+					Assert.Contains("<CodeErreur>1001</CodeErreur>", W.Read("LogDetailSvr.txt"));
 			}
 		}
 
@@ -72,19 +59,17 @@ namespace CyberRalnevo.Tests
 		{
 			using (var s = new RalnevoServer())
 			{
-				Jobs.ServeurEnProcessus(s.Port);
-				Jobs.GenererMachine();
-				string id = Jobs.Lire(W, "IDMachine"), ancien = Jobs.Lire(W, "PWMachine");
+				Jobs.Machine(s, W, "61234");
 				Jobs.Regler(W, "DateMotDePasse", date ?? Jobs.Aujourdhui);
 
 				W.Run(s, mode, "SERVEUR");
 
 				string nouveau = Jobs.Lire(W, "PWMachine");
-				Assert.Equal(active, nouveau != ancien);
-				Assert.Contains(id + ";61234;" + nouveau + ";ACTIF", s.Read("machines.txt"));
+				Assert.Equal(active, nouveau != "machine1");
+				Assert.Contains("M900000001;61234;" + nouveau + ";ACTIF", s.Read("machines.txt"));
 				if (active)
 				{
-					Assert.Contains(id + ";61234;" + ancien + ";ANNULE", s.Read("machines.txt"));
+					Assert.Contains("M900000001;61234;machine1;ANNULE", s.Read("machines.txt"));
 					Assert.Equal(Jobs.Aujourdhui, Jobs.Lire(W, "DateMotDePasse"));
 					Assert.Contains("Activer PW        OK", W.Read("Cyberramq.log"));
 				}
@@ -115,7 +100,7 @@ namespace CyberRalnevo.Tests
 				Assert.Equal("E1234567.zip", Path.GetFileName(recu));
 				using (var zip = ZipFile.OpenRead(recu))
 				{
-					Assert.Equal(new[] { "FICH_CTRL.xml", xml }, zip.Entries.Select(e => e.Name).OrderBy(n => n));
+					Assert.Equal(new[] { "FICH_CTRL.xml", xml }.OrderBy(n => n), zip.Entries.Select(e => e.Name).OrderBy(n => n));
 					using (var ctrl = new StreamReader(zip.GetEntry("FICH_CTRL.xml").Open()))
 						Assert.Contains("NOM_FICH=\"" + xml + "\"", ctrl.ReadToEnd());
 				}
@@ -193,24 +178,24 @@ namespace CyberRalnevo.Tests
 		}
 
 		/// <summary>
-		/// Job 9: when the relevé can't be had for another reason than the server's answer, the
-		/// program takes the machine password for expired and asks whether to reactivate it
-		/// (MessageDlg); Oui opens the activation, Non doesn't.
+		/// Job 9: when the relevé can't be had for another reason than the server's answer (here
+		/// no server), the program takes the machine password for expired and asks whether to
+		/// reactivate it (MessageDlg); Oui opens the activation, Non ends the run.
 		/// </summary>
 		[Theory]
-		[InlineData("Non", false)]
-		[InlineData("Oui", true)]
+		[InlineData("alt+n", false)]
+		[InlineData("alt+o", true)]
 		public void RecevoirReleve_MotDePasseExpire_OffreDeLeReactiver(string reponse, bool activation)
 		{
-			Jobs.ServeurEnProcessus(Jobs.PortLibre());
-			using (var reponses = new DialogAnswerer(reponse, "Annuler"))
-			using (var f = new tipi_principale.TFormPrincipale())
+			Jobs.Machine(null, W, "61234");
+			using (var programme = new Desktop(W, null, "RELEVE", "MEDIRAM"))
 			{
-				MethodInfo recevoir = f.GetType().GetMethod("RecevoirReleve", BindingFlags.NonPublic | BindingFlags.Instance);
-				Assert.False((bool)recevoir.Invoke(f, new object[] { "" }));
-				Assert.Contains("plus valide", reponses.Seen[0]);
-				Assert.Equal(activation, reponses.Seen.Any(v => v.StartsWith("Activation du mot de passe machine")));
+				programme.Key("Confirmation", reponse);
+				if (activation)
+					programme.Key("Activation du mot de passe machine", "Escape");
+				Assert.True(programme.Ended());
 			}
+			Assert.Contains("Reception releve  ERREUR", W.Read("Cyberramq.log"));
 		}
 
 		/// <summary>
