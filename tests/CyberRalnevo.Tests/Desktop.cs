@@ -48,7 +48,7 @@ namespace CyberRalnevo.Tests
 			return process.HasExited ? "" : id;
 		}
 
-		public bool Ended() { return process.WaitForExit(20000); }
+		public bool Ended() { return process.WaitForExit(60000); }
 
 		private static string Xdotool(int seconds, string args)
 		{

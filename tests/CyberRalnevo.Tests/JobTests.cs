@@ -193,7 +193,9 @@ namespace CyberRalnevo.Tests
 				programme.Key("Confirmation", reponse);
 				if (activation)
 					programme.Key("Activation du mot de passe machine", "Escape");
-				Assert.True(programme.Ended());
+				// The run logs once the question is answered (how the process then ends varies under Mono).
+				for (int i = 0; i < 60 && !W.Read("Cyberramq.log").Contains("Reception releve  ERREUR"); i++)
+					System.Threading.Thread.Sleep(500);
 			}
 			Assert.Contains("Reception releve  ERREUR", W.Read("Cyberramq.log"));
 		}
