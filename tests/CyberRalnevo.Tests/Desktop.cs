@@ -102,23 +102,4 @@ namespace CyberRalnevo.Tests
 			process.Dispose();
 		}
 	}
-
-	/// <summary>In this process: a workspace made the current folder, its settings loaded as at start.</summary>
-	public sealed class InProcess : IDisposable
-	{
-		public readonly Workspace W = new Workspace();
-		private readonly string previous = Environment.CurrentDirectory;
-
-		public InProcess()
-		{
-			Environment.CurrentDirectory = W.Dir;
-			tipi_global.Unit.ChargerLesParametres();
-		}
-
-		public void Dispose()
-		{
-			Environment.CurrentDirectory = previous;
-			W.Dispose();
-		}
-	}
 }

@@ -11,7 +11,7 @@ namespace CyberRalnevo.Tests
 	/// The main window's own jobs: its start, the TIP-I password prompt, the desktop's opener for
 	/// the web pages, help and mail, Quitter, and the "Projet TIP-I" window.
 	/// </summary>
-	public class MainWindowTests
+	public class MainWindowTests : EnProcessus
 	{
 		[Fact]
 		public void Start_Manuel_ActivatesMachinePassword_RestoresCrashFiles_Purges_ClosesOnEscape()
@@ -58,28 +58,25 @@ namespace CyberRalnevo.Tests
 		[Fact]
 		public void MotDePasseTipi_OnlyTheConfiguredPasswordOpens_AnnulerCancels()
 		{
-			using (new InProcess())
+			DialogResult afterWrong = DialogResult.None;
+			string[] seen = null;
+			using (Desktop.WhenShown("Mot de passe TIP-I", f =>
 			{
-				DialogResult afterWrong = DialogResult.None;
-				string[] seen = null;
-				using (Desktop.WhenShown("Mot de passe TIP-I", f =>
+				// Made once the prompt shows, so that it answers the message box, not the prompt.
+				using (var answers = new DialogAnswerer("OK"))
 				{
-					// Made once the prompt shows, so that it answers the message box, not the prompt.
-					using (var answers = new DialogAnswerer("OK"))
-					{
-						Type(f, "faux");
-						afterWrong = f.DialogResult;
-						seen = answers.Seen.ToArray();
-						Type(f, "secret");
-					}
-				}))
-					Assert.Equal(DialogResult.OK, new tipi_Password.TFormPassword().ShowDialog());
-				Assert.Equal(DialogResult.None, afterWrong);
-				Assert.Contains(seen, s => s.Contains("invalide"));
+					Type(f, "faux");
+					afterWrong = f.DialogResult;
+					seen = answers.Seen.ToArray();
+					Type(f, "secret");
+				}
+			}))
+				Assert.Equal(DialogResult.OK, new tipi_Password.TFormPassword().ShowDialog());
+			Assert.Equal(DialogResult.None, afterWrong);
+			Assert.Contains(seen, s => s.Contains("invalide"));
 
-				using (Desktop.WhenShown("Mot de passe TIP-I", f => Desktop.Click(f, "ButtonAnnuler")))
-					Assert.Equal(DialogResult.Cancel, new tipi_Password.TFormPassword().ShowDialog());
-			}
+			using (Desktop.WhenShown("Mot de passe TIP-I", f => Desktop.Click(f, "ButtonAnnuler")))
+				Assert.Equal(DialogResult.Cancel, new tipi_Password.TFormPassword().ShowDialog());
 		}
 
 		private static void Type(Form f, string password)
@@ -96,7 +93,6 @@ namespace CyberRalnevo.Tests
 		[Fact]
 		public void Aide_WithoutThePdf_SaysItIsMissing()
 		{
-			using (var here = new InProcess())
 			using (var form = new tipi_principale.TFormPrincipale())
 			using (var answers = new DialogAnswerer("OK"))
 			{
@@ -113,11 +109,10 @@ namespace CyberRalnevo.Tests
 		[Fact]
 		public void ProjetTipi_Parametres_SavesTipiIni_ThatChargerReadsBack()
 		{
-			using (var here = new InProcess())
 			using (var main = new tipi_main.FormMain())
 			{
 				// t:\tip-i\source\tipi.ini: with MONO_IOMAP=all, Mono 6.8 keeps "t:" as a folder of the current one.
-				string ini = here.W.Path_("t:/tip-i/source/tipi.ini");
+				string ini = W.Path_("t:/tip-i/source/tipi.ini");
 				Directory.CreateDirectory(Path.GetDirectoryName(ini));
 				main.Show();
 				using (Desktop.WhenShown("Paramètres", f =>
