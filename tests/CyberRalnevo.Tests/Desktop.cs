@@ -13,10 +13,23 @@ namespace CyberRalnevo.Tests
 	public sealed class Desktop : IDisposable
 	{
 		private readonly Process process;
+		private readonly Workspace workspace;
 
 		public Desktop(Workspace w, RalnevoServer server, params string[] args)
 		{
+			workspace = w;
 			process = w.Start(server, args);
+		}
+
+		/// <summary>
+		/// Mono 6.8 declares XSetLocaleModifiers' char* result as a bool: on 64 bits now and then a
+		/// start reads it as false, says "Could not set X locale modifiers" on its standard error as
+		/// its display opens, and goes without input method, where Escape gives no KeyPress. Forms
+		/// that close on Escape's KeyPress are then closed another way.
+		/// </summary>
+		public bool WithoutInputMethod
+		{
+			get { lock (workspace.Errors) return workspace.Errors.ToString().Contains("Could not set X locale modifiers"); }
 		}
 
 		/// <summary>

@@ -192,7 +192,8 @@ namespace CyberRalnevo.Tests
 			{
 				programme.Key("Confirmation", reponse);
 				if (activation)
-					programme.Key("Activation du mot de passe machine", "Escape");
+					// Tab space is Annuler, for a start without input method (see Desktop.WithoutInputMethod).
+					programme.Key("Activation du mot de passe machine", programme.WithoutInputMethod ? "Tab space" : "Escape");
 				// The run logs once the question is answered (how the process then ends varies under Mono).
 				for (int i = 0; i < 60 && !W.Read("Cyberramq.log").Contains("Reception releve  ERREUR"); i++)
 					System.Threading.Thread.Sleep(500);

@@ -30,7 +30,8 @@ namespace CyberRalnevo.Tests
 				using (var program = new Desktop(w, server, "MANUEL"))
 				{
 					program.Key("Erreur CyberRALNEVO", "Return");
-					program.Key("CyberRALNEVO, - Version", "Escape");
+					// F12 is Fichier > Fermer, for a start without input method (see Desktop.WithoutInputMethod).
+					program.Key("CyberRALNEVO, - Version", program.WithoutInputMethod ? "F12" : "Escape");
 					Assert.True(program.Ended());
 				}
 

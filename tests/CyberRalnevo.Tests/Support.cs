@@ -19,6 +19,8 @@ namespace CyberRalnevo.Tests
 		public string Ralnevo { get { return Path.Combine(Dir, "RALNEVO"); } }
 		public string Ini { get { return Path.Combine(Dir, "Cyberramq.ini"); } }
 		public string Exe { get { return Path.Combine(Dir, "bin", "CyberRalnevo.exe"); } }
+		/// <summary>What the started program wrote to its standard error.</summary>
+		public readonly System.Text.StringBuilder Errors = new System.Text.StringBuilder();
 
 		/// <summary>Agency 61234 (physicians), TIP-I user ABC61234, password "secret".</summary>
 		public Workspace(string extraIni = "")
@@ -51,7 +53,9 @@ namespace CyberRalnevo.Tests
 			};
 			psi.EnvironmentVariables["MONO_IOMAP"] = "all";
 			Process p = Process.Start(psi);
-			p.StandardOutput.ReadToEndAsync(); p.StandardError.ReadToEndAsync();
+			p.StandardOutput.ReadToEndAsync();
+			p.ErrorDataReceived += (o, e) => { lock (Errors) Errors.AppendLine(e.Data); };
+			p.BeginErrorReadLine();
 			return p;
 		}
 
