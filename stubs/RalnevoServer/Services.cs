@@ -67,19 +67,19 @@ namespace RalnevoServer
 			if (!Authorization.StartsWith("Basic "))
 				return false;
 			string[] Paire = Encoding.UTF8.GetString(Convert.FromBase64String(Authorization.Substring(6))).Split(new char[] { ':' }, 2);
-			return Paire.Length == 2 && Trouver(Machines, Paire[0], Agence, Paire[1], "ACTIF") >= 0;
+			return Paire.Length == 2 && Trouver(Lire(Machines), Paire[0], Agence, Paire[1], "ACTIF") >= 0;
 		}
 
 		private string GenererIDMachine(Appel A)
 		{
 			string IdMachine = "", MotDePasse = "", Err = "";
-			if (Trouver(Comptes, A.Agence, A.Entree("_strIDUtilisateur"), A.Entree("_strMotDePasse")) < 0)
+			if (Trouver(Lire(Comptes), A.Agence, A.Entree("_strIDUtilisateur"), A.Entree("_strMotDePasse")) < 0)
 				Err = Erreur("Usager ou mot de passe TIP-I invalide pour cet intervenant.", "1001", "");
 			else
 			{
 				do
 					IdMachine = "M" + Aleatoire("0123456789", 9);
-				while (Trouver(Machines, IdMachine) >= 0);
+				while (Trouver(Lire(Machines), IdMachine) >= 0);
 				MotDePasse = Aleatoire(CaracteresMotDePasse, 12);
 				Ajouter(Machines, IdMachine, A.Agence, MotDePasse, EnAttente);
 			}
@@ -96,7 +96,7 @@ namespace RalnevoServer
 		private string ConfirmerGenerationIDMachine(Appel A)
 		{
 			List<string[]> Lignes = Lire(Machines);
-			int i = Trouver(Machines, A.Entree("_strIDUtilisateur"), A.Agence, A.Entree("_strMotDePasse"), EnAttente);
+			int i = Trouver(Lignes, A.Entree("_strIDUtilisateur"), A.Agence, A.Entree("_strMotDePasse"), EnAttente);
 			string Err = "";
 			if (i < 0)
 				Err = Erreur("Identifiant machine inconnu ou déjà confirmé.", "1002", "");
@@ -112,7 +112,7 @@ namespace RalnevoServer
 		private string ActiverIDMachine(Appel A)
 		{
 			string MotDePasse = "", Err = "";
-			if (Trouver(Machines, A.Entree("_strIDMachine"), A.Agence, A.Entree("_strAncienMotDePasse"), "ACTIF") < 0)
+			if (Trouver(Lire(Machines), A.Entree("_strIDMachine"), A.Agence, A.Entree("_strAncienMotDePasse"), "ACTIF") < 0)
 				Err = Erreur("Identifiant machine ou mot de passe machine invalide.", "1003", "");
 			else
 			{
@@ -130,8 +130,8 @@ namespace RalnevoServer
 		private string ConfirmerActivationIdMachine(Appel A)
 		{
 			List<string[]> Lignes = Lire(Machines);
-			int Ancien = Trouver(Machines, A.Entree("_strIDMachine"), A.Agence, A.Entree("_strAncienMotDePasse"), "ACTIF");
-			int Nouveau = Trouver(Machines, A.Entree("_strIDMachine"), A.Agence, A.Entree("_strMotDePasseMachine"), EnAttente);
+			int Ancien = Trouver(Lignes, A.Entree("_strIDMachine"), A.Agence, A.Entree("_strAncienMotDePasse"), "ACTIF");
+			int Nouveau = Trouver(Lignes, A.Entree("_strIDMachine"), A.Agence, A.Entree("_strMotDePasseMachine"), EnAttente);
 			string Err = "";
 			if (Ancien < 0 || Nouveau < 0)
 				Err = Erreur("Aucune activation en attente pour cet identifiant machine et ces mots de passe.", "1004", "");
@@ -159,7 +159,7 @@ namespace RalnevoServer
 		private string EnvoyerLotFichier(Appel A)
 		{
 			string Nom = A.Entree("_strNomFich"), Echange = A.Entete["NoEchgFich"], Accuse = "", Err = "";
-			if (Trouver(Echanges, Echange, A.Service, A.Agence) < 0)
+			if (Trouver(Lire(Echanges), Echange, A.Service, A.Agence) < 0)
 				Err = Erreur("Échange de fichier inconnu: " + Echange, "2001", Nom);
 			else if (A.Joints.Count == 0)
 				Err = Erreur("Aucun fichier joint à l'envoi.", "2002", Nom);
@@ -210,7 +210,7 @@ namespace RalnevoServer
 		private string Correller(Appel A, string Boite)
 		{
 			List<string[]> Lignes = Lire(Accuses);
-			int i = Trouver(Accuses, A.Entree("_strNoAccRecep"), A.Service, A.Agence);
+			int i = Trouver(Lignes, A.Entree("_strNoAccRecep"), A.Service, A.Agence);
 			string Err = "";
 			if (i < 0 || Lignes[i][5] != EnAttente)
 				Err = Erreur("Accusé de réception inconnu ou déjà confirmé: " + A.Entree("_strNoAccRecep"), "2004", i < 0 ? "" : Lignes[i][4]);
@@ -282,9 +282,8 @@ namespace RalnevoServer
 		/// <summary>
 		/// Index of the first line whose leading fields equal Champs, -1 when none.
 		/// </summary>
-		private int Trouver(string Fichier, params string[] Champs)
+		private static int Trouver(List<string[]> Lignes, params string[] Champs)
 		{
-			List<string[]> Lignes = Lire(Fichier);
 			for (int i = 0; i < Lignes.Count; i++)
 			{
 				int j = 0;
