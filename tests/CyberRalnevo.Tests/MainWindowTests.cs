@@ -35,7 +35,7 @@ namespace CyberRalnevo.Tests
 					Assert.True(program.Ended());
 				}
 
-				string pw = w.Read("Cyberramq.ini").Split('\n').First(l => l.StartsWith("PWMachine=")).Substring(10).Trim();
+				string pw = Jobs.Lire(w, "PWMachine");
 				Assert.Contains("M000000001;61234;" + pw + ";ACTIF", server.Read("machines.txt"));
 				Assert.Contains("DateMotDePasse=" + today, w.Read("Cyberramq.ini"));
 				Assert.Equal(new[] { "A123456.RAM", "A123456.req" }, Directory.GetFiles(w.Ralnevo).Select(Path.GetFileName).OrderBy(n => n));
