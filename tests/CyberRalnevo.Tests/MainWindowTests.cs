@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -100,11 +99,6 @@ namespace CyberRalnevo.Tests
 				Menu(form, "MenuItemAide_Click");
 				Assert.Contains(answers.Seen, m => m.Contains("Le fichier CyberRalnevo.pdf est introuvable !"));
 			}
-		}
-
-		private static void Menu(Form form, string handler)
-		{
-			form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
 		}
 
 		[Fact]

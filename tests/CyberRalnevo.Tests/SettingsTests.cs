@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using Global = tipi_global.Unit;
@@ -128,8 +127,7 @@ namespace CyberRalnevo.Tests
 				File.SetLastWriteTime(oldZip, DateTime.Now.AddDays(-31));
 				File.SetLastWriteTime(keptZip, DateTime.Now.AddDays(-29));
 
-				typeof(tipi_principale.TFormPrincipale).GetMethod("MenuItemEpurationManuelle_Click", BindingFlags.Instance | BindingFlags.NonPublic)
-					.Invoke(main, new object[] { null, EventArgs.Empty });
+				Menu(main, "MenuItemEpurationManuelle_Click");
 
 				foreach (string log in logs)
 				{

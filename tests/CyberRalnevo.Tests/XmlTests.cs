@@ -57,6 +57,12 @@ namespace CyberRalnevo.Tests
 
 		protected bool Existe(string nom) { return File.Exists(Path.Combine(W.Ralnevo, nom)); }
 
+		/// <summary>What choosing the menu item or button whose Click handler is named does.</summary>
+		protected static void Menu(System.Windows.Forms.Form form, string handler)
+		{
+			form.GetType().GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+		}
+
 		public void Dispose()
 		{
 			Environment.CurrentDirectory = avant;
