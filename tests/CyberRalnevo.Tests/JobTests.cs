@@ -102,7 +102,11 @@ namespace CyberRalnevo.Tests
 				{
 					Assert.Equal(new[] { "FICH_CTRL.xml", xml }.OrderBy(n => n), zip.Entries.Select(e => e.Name).OrderBy(n => n));
 					using (var ctrl = new StreamReader(zip.GetEntry("FICH_CTRL.xml").Open()))
-						Assert.Contains("NOM_FICH=\"" + xml + "\"", ctrl.ReadToEnd());
+					{
+						string fich = ctrl.ReadToEnd();
+						Assert.Contains("NOM_FICH=\"" + xml + "\"", fich);
+						Assert.Contains("VERSI=\"1.0A\"", fich);
+					}
 				}
 				string accuse = s.Read("accuses.txt").Split(';')[0];
 				Assert.Contains(";E1234567.zip;CONFIRME", s.Read("accuses.txt"));

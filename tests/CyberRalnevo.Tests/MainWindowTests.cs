@@ -50,7 +50,7 @@ namespace CyberRalnevo.Tests
 				+ DateTime.Now.ToString("yyyy-MM-dd") + "\r\n"))
 			using (var program = new Desktop(w, null, "MANUEL"))
 			{
-				program.Key("CyberRALNEVO, - Version", "F12");
+				program.Key("CyberRALNEVO, - Version 1.0A", "F12");
 				Assert.True(program.Ended());
 			}
 		}

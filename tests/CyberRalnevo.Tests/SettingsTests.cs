@@ -29,6 +29,7 @@ namespace CyberRalnevo.Tests
 		[Theory]
 		[InlineData("ABC61234", "61234", false)]
 		[InlineData("XYZ81234", "81234", true)]
+		[InlineData("ABC16234", "16234", false)]
 		public void Parametres_SavesCyberramqIni_ThatIsReadBackTheSame(string user, string agency, bool dentist)
 		{
 			using (var answers = new DialogAnswerer("OK"))
@@ -63,6 +64,8 @@ namespace CyberRalnevo.Tests
 		[InlineData("ABC61234", "61234", "", true, "Le mot de passe ne peut pas être vide")]
 		[InlineData("ABC60999", "60999", "secret", true, "Le numéro d'agence est hors limite: (60999)")]
 		[InlineData("ABC87000", "87000", "secret", true, "Le numéro d'agence est hors limite: (87000)")]
+		[InlineData("ABC11234", "11234", "secret", true, "Le numéro d'agence est hors limite: (11234)")]
+		[InlineData("ABC17000", "17000", "secret", true, "Le numéro d'agence est hors limite: (17000)")]
 		[InlineData("ABC61234", "61234", "secret", false, "Vous devez choisir au moins un mode de facturation")]
 		public void Parametres_RefusesFaultySettings_WithTheirMessage(string user, string agency, string password, bool alacte, string message)
 		{

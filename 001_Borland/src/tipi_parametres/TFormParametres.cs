@@ -932,10 +932,9 @@ namespace tipi_parametres {
                     this.GererModeFacturationMed();
                     result = true;
                 }
-                else if (Borland.Delphi.System.Unit.apl
+                else if (pos == 0 && Borland.Delphi.System.Unit.apl
                              (NoIntervenant.Substring(pos, 1), "1") == 0) {
-                    this.DetecterTypeDeSpecialiste(NoIntervenant, 1);
-                    result = true;
+                    result = this.DetecterTypeDeSpecialiste(NoIntervenant, 1);
                 }
                 else if (System.Convert.ToInt32(NoIntervenant) < 16000 ||
                          System.Convert.ToInt32(NoIntervenant) > 16999)
