@@ -14,15 +14,10 @@ namespace CyberRalnevo.Tests
 	{
 		public SettingsTests() : base("Registres=30\r\n") { }
 
-		private static T Control<T>(Form form, string name) where T : Control
-		{
-			return (T)form.Controls.Find(name, true)[0];
-		}
-
 		/// <summary>Clicks a button of a shown form as its user does.</summary>
 		private static void Click(Form form, string button)
 		{
-			Control<Button>(form, button).PerformClick();
+			Desktop.Click(form, button);
 			Application.DoEvents();
 		}
 
@@ -94,14 +89,14 @@ namespace CyberRalnevo.Tests
 			{
 				Assert.Equal(new[] { "Manuel", "90", "30" }, new[] { Global.ParmMode, Global.ParmHisto, Global.ParmRegis });
 				form.Show();
-				Control<CheckBox>(form, "cbAuto").Checked = true;
-				Control<TextBox>(form, "TextBoxHistorique").Text = "30";
-				Control<TextBox>(form, "TextBoxRegistres").Text = "0";
+				Desktop.Control<CheckBox>(form, "cbAuto").Checked = true;
+				Desktop.Control<TextBox>(form, "TextBoxHistorique").Text = "30";
+				Desktop.Control<TextBox>(form, "TextBoxRegistres").Text = "0";
 				Click(form, "ButtonOk");
 				Assert.Contains(answers.Seen, m => m.Contains("Le nombre de jours à conserver doit être un nombre entier plus grand que zéro."));
 				Assert.DoesNotContain("Mode=", File.ReadAllText(W.Ini));
 
-				Control<TextBox>(form, "TextBoxRegistres").Text = "45";
+				Desktop.Control<TextBox>(form, "TextBoxRegistres").Text = "45";
 				Click(form, "ButtonOk");
 				Global.ParmMode = Global.ParmHisto = Global.ParmRegis = null;
 				Global.ChargerLesParametres();
@@ -156,7 +151,7 @@ namespace CyberRalnevo.Tests
 				using (Form form = pair.Item1)
 				{
 					form.Show();
-					string shown = Control<TextBox>(form, "TextBoxRegistre").Text;
+					string shown = Desktop.Control<TextBox>(form, "TextBoxRegistre").Text;
 					Assert.Equal(File.ReadAllText(W.Path_(pair.Item2)), shown);
 					Assert.Contains(pair.Item3, shown);
 					form.Close();

@@ -18,11 +18,6 @@ namespace CyberRalnevo.Tests
 		/// <summary>Enrg, NAM and postal code wrong.</summary>
 		private static readonly string Fautive = LigneRam(2, "3", 22, "ABC         ", 159, "H2X 1Y");
 
-		private static T Controle<T>(Control f, string nom) where T : Control
-		{
-			return (T)f.Controls.Find(nom, true)[0];
-		}
-
 		/// <summary>The program's logs are written by StreamWriter, in UTF-8.</summary>
 		private string Log(string nom) { return File.ReadAllText(W.Path_(nom)); }
 
@@ -34,7 +29,7 @@ namespace CyberRalnevo.Tests
 		/// </summary>
 		private static CheckedListBox Lister(TFormListeLots f, params string[] noms)
 		{
-			CheckedListBox l = Controle<CheckedListBox>(f, "ListBox");
+			CheckedListBox l = Desktop.Control<CheckedListBox>(f, "ListBox");
 			l.Items.Clear();
 			foreach (string n in noms) l.Items.Add("2024-01-01 10:00:00  " + n.PadRight(15), true);
 			return l;
@@ -54,13 +49,13 @@ namespace CyberRalnevo.Tests
 			{
 				TFormValiderRam v = Application.OpenForms.OfType<TFormValiderRam>().FirstOrDefault(x => x.Visible);
 				if (v == null) return;
-				vus = Lignes(Controle<ListBox>(v, "ListBox"));
-				barre = Controle<StatusBar>(v, "StatusBar").Panels.Cast<StatusBarPanel>().Select(p => p.Text).ToArray();
+				vus = Lignes(Desktop.Control<ListBox>(v, "ListBox"));
+				barre = Desktop.Control<StatusBar>(v, "StatusBar").Panels.Cast<StatusBarPanel>().Select(p => p.Text).ToArray();
 				v.Close();
 			};
 			t.Start();
 			using (new DialogAnswerer("OK"))
-				Controle<Button>(f, "ButtonValideLot").PerformClick();
+				Desktop.Click(f, "ButtonValideLot");
 			t.Stop();
 			f.Close();
 
@@ -85,7 +80,7 @@ namespace CyberRalnevo.Tests
 
 			Assert.False(errone);
 			Assert.Equal(0, nb);
-			Assert.Equal(new[] { "1234567  *** Aucune erreur détectée ***" }, Lignes(Controle<ListBox>(v, "ListBox")));
+			Assert.Equal(new[] { "1234567  *** Aucune erreur détectée ***" }, Lignes(Desktop.Control<ListBox>(v, "ListBox")));
 			Assert.Contains("1234567  *** Aucune", Log("ValiderRam.log"));
 		}
 
