@@ -76,15 +76,20 @@ namespace CyberRalnevo.Tests
 	/// </summary>
 	public class XmlTests : EnProcessus
 	{
+		/// <summary>The messages shown while zipping: none, unless a test expects one.</summary>
+		private string[] Vus = new string[0];
+
 		private string Zipper(char prog, params string[] lots)
 		{
 			var liste = new TStringList();
 			foreach (string l in lots) liste.Add(l);
 			string zip = "";
+			int attendus = Vus.Length;
 			using (var d = new DialogAnswerer("OK"))
 			{
 				Assert.True(tipi_fichiers.Unit.ZipperXML(ref zip, ref prog, ref liste), string.Join(" / ", d.Seen));
-				Assert.Empty(d.Seen);
+				Assert.Equal(attendus, d.Seen.Count);
+				Vus = d.Seen.ToArray();
 			}
 			Assert.Empty(Directory.GetFiles(W.Ralnevo, "*.xml"));
 			return zip;
@@ -103,9 +108,11 @@ namespace CyberRalnevo.Tests
 		public void Ram_devient_DP_MED_et_FICH_CTRL_totalise_ses_TOT_DEM()
 		{
 			tipi_global.Unit.ParmCbCPvalide = true;
+			// A line with a blank code is left out; one whose trailing blanks were stripped is read as blanks.
 			Ecrire("1234567.RAM",
 				LigneRam(184, "401 "),
-				LigneRam(22, "XYZW87654321", 98, "F", 159, "H2X 1Y", 184, "4019", 265, "240102", 271, "2", 272, "00456", 277, "2", 416, "      "));
+				LigneRam(0, "  "),
+				LigneRam(22, "XYZW87654321", 98, "F", 159, "H2X 1Y", 184, "4019", 265, "240102", 271, "2", 272, "00456", 277, "2", 416, "      ").TrimEnd());
 			Ecrire("1234567.req", "1234567");
 
 			string zip = Zipper('M', "1234567.RAM");
@@ -138,10 +145,14 @@ namespace CyberRalnevo.Tests
 		{
 			string dnt = Ligne(712, 0, "042", 10, "7654321", 18, "0002", 22, "ABCD12345678", 90, "00000000", 165, "812345",
 				188, "00000", 240, "12345", 245, "7 ", 247, "MO", 249, "1", 254, "05", 256, "004500", 416, "004500", 700, "A12345");
-			Ecrire("7654321.DNT", dnt, dnt.Remove(416, 6).Insert(416, "000250"));
+			// A record with a blank code is left out; a blank unit writes no UNIT.
+			Ecrire("7654321.DNT", dnt, dnt.Remove(0, 2).Insert(0, "  "), dnt.Remove(416, 6).Insert(416, "000250").Remove(254, 2).Insert(254, "  "));
 			Ecrire("7654321.req", "7654321");
+			// A batch whose request holds no attestation is left out of the control file.
+			Ecrire("1111111.DNT", dnt.Remove(10, 7).Insert(10, "1111111"));
+			Ecrire("1111111.req");
 
-			string zip = Zipper('D', "7654321.DNT");
+			string zip = Zipper('D', "7654321.DNT", "1111111.DNT");
 
 			XElement racine = Lire(zip, "D7654321.xml");
 			Assert.Equal("{http://tempuri.org/DP_DENTI.xsd}DP_RACIN", racine.Name.ToString());
@@ -151,8 +162,10 @@ namespace CyberRalnevo.Tests
 			Assert.Null(A(dp.Element("PERS_ASSU"), "NAISS"));
 			XElement acte = dp.Element("ACTE");
 			Assert.Equal(new[] { "12345", "07", "MO", "1", "005", "004500" }, new[] { "ACTE", "DENT", "SURF", "ROLE", "UNIT", "MNT" }.Select(n => A(acte, n)));
+			Assert.Null(A(racine.Elements("DP").Last().Element("ACTE"), "UNIT"));
 
-			XElement fich = Lire(zip, "FICH_CTRL.xml").Element("FICH_DP");
+			XElement fich = Lire(zip, "FICH_CTRL.xml").Elements("FICH_DP").Single();
+			Assert.True(Existe("1111111.req"));
 			Assert.Equal(new[] { "7654321", "00002", "000004750", "D", "D7654321.xml" },
 				new[] { "NO_ATTES", "NBR_TOT_DP", "TOT_ENVOI", "REMU", "NOM_FICH" }.Select(n => A(fich, n)));
 		}
@@ -176,8 +189,12 @@ namespace CyberRalnevo.Tests
 			Ecrire("H7654321", Ligne(1254, 0, "042", 9, "7654321", 40, "20240101", 63, "20240102", 73, "N P ", 81, "GHI", 89, "0004",
 				933, "00100", 1138, "MONTREAL", 1153, "QUEBEC", 1191, "0020"));
 			Lot("1111111", "X1111111", ".vac");
+			// Too short for its form: the error is shown, and the other batches are still sent.
+			Lot("2222222", "X2222222", ".vac");
+			Ecrire("X2222222", Ligne(200, 0, "042", 9, "2222222"));
+			Vus = new[] { "" };
 
-			string zip = Zipper('V', "1234567.vac", "1111111.vac", "7654321.vac");
+			string zip = Zipper('V', "1234567.vac", "2222222.vac", "1111111.vac", "7654321.vac");
 
 			Assert.EndsWith("E1234567.zip", zip);
 			XElement x = Lire(zip, "X1234567.xml");
@@ -191,6 +208,7 @@ namespace CyberRalnevo.Tests
 			Assert.Equal(new[] { "N", null, "P", "GHI" }, new[] { A(qh, "NUIT"), A(qh, "AM"), A(qh, "PM"), A(qh.Element("ACTIV"), "NAT") });
 			Assert.Equal("QUEBEC", A(h.Element("DP").Element("DEPLA"), "LIEU_ARRIV"));
 
+			Assert.StartsWith("Erreur (CreerXml): ", Vus[0]);
 			// Per diems add nothing; travel hours add to the hours.
 			var fich = Lire(zip, "FICH_CTRL.xml").Elements("FICH_DP").ToArray();
 			Assert.Equal(new[] { "X1234567.xml 000000750 X", "H7654321.xml 000000120 H" },

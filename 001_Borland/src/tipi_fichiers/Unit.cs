@@ -226,9 +226,9 @@ namespace tipi_fichiers
 				}
 			}
 
+			// The caller's list is handed the kept batches, so it is not freed here.
 			ListeDesLotsVacEtSal = TmpLstLotVacSal;
 
-			TmpLstLotVacSal.Free();
 			NoesAttesHxs.Free();
 		}
 
@@ -276,7 +276,7 @@ namespace tipi_fichiers
 				}
 				catch (System.Exception E)
 				{
-					reqReader.Close();
+					if (reqReader != null) reqReader.Close();
 					Borland.Delphi.System.TObjectHelper.Free(reqReader);
 					
 					MessageBox.Show("Exception :  VerifierFichier ");
@@ -315,7 +315,7 @@ namespace tipi_fichiers
 						// Eight characters of the entry followed by "req" with no dot, so the
 						// entry must carry its own '.' as its eighth character.
 						if (!System.IO.File.Exists( tipi_global.Unit.ParmDirRalnevo + "\\" + ListePourValider.get_Strings(i).Substring(0, 8) + "req"))
-							ReqManquant = ReqManquant + ListePourValider.get_Strings(i);
+							ReqManquant = ReqManquant + ListePourValider.get_Strings(i) + "\r";
 					}
 					
 					if ((ReqManquant).CompareTo("") != 0)

@@ -36,7 +36,7 @@ namespace tipi_xml
 		public static String nomFichXml;
 		public static void CreerXML()
 		{
-			XmlTextWriter docXML;
+			XmlTextWriter docXML = null;
 			int idx;
 			TStringList lesDP = new TStringList();
 			try
@@ -62,18 +62,19 @@ namespace tipi_xml
 						ligne = lesDP.get_Strings(idx);
 						// Each line passes through ValiderStr before its fixed offsets are read,
 						// so that function must keep the line length or every offset below shifts.
-						lignechar = tipi_charFR.Unit.ValiderStr(ligne);
+						// A line whose trailing blanks were stripped gets them back.
+						lignechar = tipi_charFR.Unit.ValiderStr(ligne).PadRight(648);
 						CreerDP(docXML, lignechar);
 					} // end of for
 				} // end of for-block
 				docXML.Flush();
 				docXML.Close();
-				// On an exception the writer is left open, and the partly written XML file can
-				// stay locked until the process ends.
 				TObjectHelper.Free(docXML);
 			}
 			catch (Exception e)
 			{
+				// The partly written XML file is closed, so that it is not left locked.
+				if (docXML != null) docXML.Close();
 				Borland.Delphi.System.Unit.exceptObject = e;
 				Exception E = e;
 				MessageBox.Show(E.Message, "CreerXml");
@@ -85,14 +86,13 @@ namespace tipi_xml
 
 		/// <summary>
 		/// Maps one fixed-width claim line onto a DP element. Every Substring assumes the line is
-		/// at least 648 characters long; a shorter line throws and ends the whole file.
+		/// at least 648 characters long, as CreerXML pads it.
 		/// </summary>
 		public static void CreerDP(XmlTextWriter docXML, string LigneRam)
 		{
 			string code;
 			code = LigneRam.Substring(0 + 0, 2);
-			// A line with a blank 2-character code writes no DP start element, but WriteEndElement
-			// still runs below and closes the enclosing element.
+			// A line with a blank 2-character code writes no DP element.
 			if ((code).Trim() != "")
 			{
 				docXML.WriteStartElement("DP");
@@ -131,8 +131,8 @@ namespace tipi_xml
 				CreerActe(docXML, LigneRam);
 				CreerPersonne(docXML, LigneRam);
 				CreerVisite(docXML, LigneRam);
+				docXML.WriteEndElement();
 			}
-			docXML.WriteEndElement();
 		} // end of CreerDP
 
 		/// <summary>
@@ -294,9 +294,9 @@ namespace tipi_xml
 						// to use.
 						s = new StreamReader(tipi_global.Unit.cDirRalnevo + MaStringList.get_Strings(i).Substring(0, 7) + ".req");
 						ligne = s.ReadLine();
-						// A null first line makes Substring throw before the Trim test is reached,
-						// and that Trim test only runs after Substring has already succeeded.
-						if (System.IO.File.Exists(tipi_global.Unit.cDirRalnevo + "M" + ligne.Substring(0, 7) + ".xml") && (ligne).Trim() != "")
+						s.Close();
+						// A first line too short to hold an attestation is skipped.
+						if (ligne != null && ligne.Length >= 7 && System.IO.File.Exists(tipi_global.Unit.cDirRalnevo + "M" + ligne.Substring(0, 7) + ".xml") && (ligne).Trim() != "")
 						{
 							nomFichXml = tipi_global.Unit.cDirRalnevo + "M" + ligne.Substring(0, 7) + ".xml";
 							if (tipi_global.Unit.GetTotEnvoi(nomFichXml, ref NbrTotDp, ref TotEnvoi))
@@ -304,10 +304,8 @@ namespace tipi_xml
 								sds = ligne.Substring(0, 7);
 								EcrireFichDP(dCtrl, sds, NbrTotDp, TotEnvoi);
 							} // end of then
-							// The reader is closed only on this branch, and the request file is
-							// renamed to .req.bkp so it is not picked up again. This happens even
-							// when GetTotEnvoi fails and no entry is written.
-							s.Close();
+							// The request file is renamed to .req.bkp so it is not picked up again.
+							// This happens even when GetTotEnvoi fails and no entry is written.
 							System.IO.File.Move(tipi_global.Unit.cDirRalnevo + ligne.Substring(0, 7) + ".req", tipi_global.Unit.cDirRalnevo + ligne.Substring(0, 7) + ".req.bkp");
 						} // end of then
 					} // end of for

@@ -102,6 +102,7 @@ namespace tipi_xml2
         /// </summary>
         public static void CreerXml(Borland.Vcl.Classes.TStringList Fichier, int iemeLot, ref Borland.Vcl.Classes.TStringList ListeTotalEnvoi)
         {
+            XmlTextWriter docXml = null;
             try
             {
                 // The source file name is chars 22–29 of the batch line. The ".dat" form is
@@ -113,7 +114,7 @@ namespace tipi_xml2
                 Borland.Vcl.Classes.TStringList UnDP;       // TStringList
                 // The output is named by the type letter plus the first 7 chars of the batch line,
                 // e.g. "H1234567.xml". An existing file with that name is overwritten.
-                XmlTextWriter docXml = new XmlTextWriter(tipi_global.Unit.cDirRalnevo + GetTypeDP(nomFich).ToString() + Fichier.get_Strings(iemeLot).Substring(0x0, 0x7) + ".xml", System.Text.Encoding.UTF8);
+                docXml = new XmlTextWriter(tipi_global.Unit.cDirRalnevo + GetTypeDP(nomFich).ToString() + Fichier.get_Strings(iemeLot).Substring(0x0, 0x7) + ".xml", System.Text.Encoding.UTF8);
                 docXml.Formatting = Formatting.Indented;        // System.Xml.Formatting
                 docXml.WriteStartDocument();
                 string s;       // string
@@ -133,15 +134,17 @@ namespace tipi_xml2
                 CreerDP(docXml, STemp, GetTypeDP(nomFich));
                 // The entry is the 12-character output file name followed by the 9-digit total,
                 // e.g. "X1234567.xml000001234". CreerFichCtrl reads the name from chars 0–11 and
-                // the total from chars 12–20, and it pairs entries with request lines by index. An
-                // entry is added only if conversion gets this far without an exception.
+                // the total from chars 12–20, and it pairs entries with request lines by that name.
+                // An entry is added only if conversion gets this far without an exception.
                 ListeTotalEnvoi.Add(GetTypeDP(nomFich).ToString() + Fichier.get_Strings(iemeLot).Substring(0x0, 0x7) + ".xml" + FormaterSomme(TotalEnvoi));
                 docXml.Flush();
                 docXml.Close();
                 ((IDisposable)docXml).Dispose();
             }
-            catch (Exception)
+            catch (Exception E)
             {
+                if (docXml != null) docXml.Close();
+                tipi_global.Unit.ShowMessageErr(E.Message, "Erreur (CreerXml)");
             }
         }
 
@@ -485,7 +488,7 @@ namespace tipi_xml2
         /// </summary>
         public static void CreerFichCtrl(ref string PremierAttes, Borland.Vcl.Classes.TStringList ListeContenuReq, ref Borland.Vcl.Classes.TStringList ListeTotalEnvoi)
         {
-            int i;      // Integer
+            int i, j;      // Integer
             XmlTextWriter dCtrl = new XmlTextWriter(tipi_global.Unit.cDirRalnevo + "FICH_CTRL.xml", System.Text.Encoding.UTF8);
             dCtrl.Formatting = Formatting.Indented;
             dCtrl.WriteStartDocument();
@@ -497,10 +500,11 @@ namespace tipi_xml2
             {
                 LigneSom = ListeContenuReq.get_Strings(i);
                 // A line is written only when its type letter (char 22) plus its first 7 chars
-                // plus ".xml" match entry i of ListeTotalEnvoi. The two lists must therefore be in
-                // the same order and the same length.
-                if (String.Equals(LigneSom.Substring(0x16, 0x1) + LigneSom.Substring(0x0, 0x7) + ".xml", ListeTotalEnvoi.get_Strings(i).Substring(0x0, 0xc)) == true)
-                    EcrireFichDP(dCtrl, LigneSom, i, ListeTotalEnvoi);
+                // plus ".xml" match an entry of ListeTotalEnvoi, which has none for a batch that
+                // failed its conversion.
+                for (j = 0x0; j <= ListeTotalEnvoi.Count - 1; j++)
+                    if (String.Equals(LigneSom.Substring(0x16, 0x1) + LigneSom.Substring(0x0, 0x7) + ".xml", ListeTotalEnvoi.get_Strings(j).Substring(0x0, 0xc)) == true)
+                        EcrireFichDP(dCtrl, LigneSom, j, ListeTotalEnvoi);
             }
             dCtrl.WriteEndElement();
             dCtrl.WriteEndDocument();

@@ -82,7 +82,7 @@ namespace tipi_xml3
 		/// </summary>
 		public static void CreerXML()
 		{
-			XmlTextWriter docXml;
+			XmlTextWriter docXml = null;
 			Borland.Vcl.Classes.TStringList MaStringList;
 			int i, upb;
 			string CleProvinc, Ligne, TmpStr;
@@ -115,6 +115,7 @@ namespace tipi_xml3
 			}
 			catch (System.Exception E)
 			{
+				if (docXml != null) docXml.Close();
 				MessageBox.Show(E.Message, "Erreur: CreerXml - Dentiste");
 			}
 			MaStringList.Free();
@@ -130,8 +131,7 @@ namespace tipi_xml3
 			
 			InterAtteSale = LigneDnt.Substring(0, 2);
 
-			// A blank two-character prefix skips the whole element, but the WriteEndElement below
-			// still runs for that record.
+			// A blank two-character prefix skips the whole element.
 			if ((InterAtteSale.Trim()).CompareTo("") != 0)
 			{
 				docXML.WriteStartElement("DP");
@@ -176,8 +176,8 @@ namespace tipi_xml3
 
 				CreerPersonne(docXML, LigneDnt);
 				CreerActe(docXML, LigneDnt);
+				docXML.WriteEndElement();
 			}
-			docXML.WriteEndElement();
 		}
 
 		/// <summary>
@@ -229,7 +229,7 @@ namespace tipi_xml3
 
 				EcrireAttrZero(docXML, LigneDnt, "MODIF", 250 + (22 * NumActe), 3, true);
 
-				if ((LigneDnt.Substring(254 + (22 * NumActe), 2)).CompareTo("") != 0)
+				if ((Borland.Vcl.SysUtils.Unit.Trim(LigneDnt.Substring(254 + (22 * NumActe), 2))).CompareTo("") != 0)
 				{
 					// The two unit digits get a leading zero, so "05" is written as "005".
 					UnitVal = "0" + LigneDnt.Substring(254 + (22 * NumActe), 2);
@@ -303,7 +303,9 @@ namespace tipi_xml3
 					docReq = new System.IO.StreamReader(tipi_global.Unit.cDirRalnevo + MaStringList.get_Strings(i).Substring(0, 7) + ".req");
 
 					Ligne = docReq.ReadLine();
-					if ((System.IO.File.Exists(tipi_global.Unit.cDirRalnevo + "D" + Ligne.Substring(0, 7) + ".xml")) && (Ligne.Trim()).CompareTo("") != 0)
+					docReq.Close();
+					// A first line too short to hold an attestation is skipped.
+					if (Ligne != null && Ligne.Length >= 7 && (System.IO.File.Exists(tipi_global.Unit.cDirRalnevo + "D" + Ligne.Substring(0, 7) + ".xml")) && (Ligne.Trim()).CompareTo("") != 0)
 					{
 						nomFichXml = tipi_global.Unit.cDirRalnevo + "D" + Ligne.Substring(0, 7) + ".xml";
 
@@ -317,9 +319,6 @@ namespace tipi_xml3
 							CreerFichDP(docCtrl, NoAttes, TotEnvoi, NbrTotDct);
 						}
 
-						// The reader is closed only inside this branch, so a .req whose XML is
-						// missing stays open.
-						docReq.Close();
 						System.IO.File.Move(tipi_global.Unit.cDirRalnevo + Ligne.Substring(0, 7) + ".req", tipi_global.Unit.cDirRalnevo + Ligne.Substring(0, 7) + ".req.bkp");
 					}
 				}

@@ -60,12 +60,9 @@ namespace Borland.Vcl.Classes
 			Lines.Clear();
 		}
 
-		/// <summary>
-		/// The lines are managed memory: a list handed on before Free (tipi_fichiers hands its
-		/// batch list to its caller, then frees it) keeps them.
-		/// </summary>
 		public void Free()
 		{
+			Clear();
 		}
 
 		/// <summary>
