@@ -120,6 +120,7 @@ namespace tipi_ValiderRam
             Unit.nbErrCam = 0;
             Unit.nbErrExpirCam = 0;
             Unit.nbErrNaiss = 0;
+            Unit.nbErrSexe = 0;
             Unit.nbErrCodeP = 0;
             Unit.nbErrDateA = 0;
             Unit.nbErrPlageHre = 0;
@@ -168,16 +169,12 @@ namespace tipi_ValiderRam
                         ListBox.Items.Add((Lot + " " + Nce + " " + Nam + " " + Err));
                         nbLgnErr++;
                         // A postal-code error on its own does not mark the file as wrong when
-                        // ParmCbCPvalide is on. The OR below leaves _errCodeP out, so it cannot
-                        // override that. Because the flags are file-wide, the result reflects
-                        // every line read so far, not only this one.
+                        // ParmCbCPvalide is on, nor does it clear what an earlier line set. The OR
+                        // below leaves _errCodeP out, so it cannot override that. Because the flags
+                        // are file-wide, the result reflects every line read so far, not only this one.
                         if (tipi_global.Unit._errCodeP)
                         {
-                            if (tipi_global.Unit.ParmCbCPvalide)
-                            {
-                                aValeurErrone = false;
-                            }
-                            else
+                            if (!tipi_global.Unit.ParmCbCPvalide)
                                 aValeurErrone = true;
                         }
                         else
@@ -488,8 +485,8 @@ namespace tipi_ValiderRam
         /// <summary>
         /// Checks one fixed-width line; positions are zero-based. Outside server mode the furthest
         /// field read ends at 422 (TOT_DEM, 416 + 6). In server mode it ends at 648 (ACCID, 642 +
-        /// 6). A non-blank line shorter than that makes Substring throw
-        /// ArgumentOutOfRangeException, and only the agency block catches it. NbErrDsRecord is only
+        /// 6). A shorter line, such as one whose trailing blanks were stripped, is padded with
+        /// blanks to that length. NbErrDsRecord is only
         /// added to, never reset, so callers pass a running total. Returns false if any check
         /// fails.
         /// </summary>
@@ -520,16 +517,17 @@ namespace tipi_ValiderRam
                 NbErrDsRecord++;
                 return Result;
             }
+            LigneRam = LigneRam.PadRight(648);
             // Field layout read in this method: CHN 0-1, ENRG 2, agency 5-9, lot 10-16, NCE 18-21,
             // NAM 22-33, postal code 159-164, licence 165-170.
             Lot = LigneRam.Substring(10, 7);
             //Verif ATTES (obligatoire)
             if (apl(Lot.Trim(), string.Empty) == 0)
             {
-                // A lot failing the first test is counted and checking goes on. A lot failing
-                // AttesValide ends the line early with no flag or counter set, so it appears only
-                // in the list and in the total.
-                MessageErr = "Err: Attes Invalide (" + Lot + ")";
+                // A blank lot is counted and checking goes on. A lot failing AttesValide ends the
+                // line early with no flag or counter set, so it appears only in the list and in
+                // the total.
+                MessageErr = "No lot est vide.";
                 errAttes = true;
                 Unit.nbErrAttes++;
                 NbErrDsRecord++;
@@ -538,7 +536,7 @@ namespace tipi_ValiderRam
             else if (!AttesValide(Lot))
             {
                 Result = false;
-                MessageErr = "No lot est vide.";
+                MessageErr = "Err: Attes Invalide (" + Lot + ")";
                 NbErrDsRecord++;
                 return Result;
             }
@@ -623,8 +621,8 @@ namespace tipi_ValiderRam
             if (!EstUneLicence(LigneRam.Substring(165, 6)))
             {
                 MessageErr = MessageErr + " Err: DISP (" + LigneRam.Substring(165, 6) + ")";
-                errAgence = true;
-                Unit.nbErrAgence++;
+                errDisp = true;
+                Unit.nbErrDisp++;
                 NbErrDsRecord++;
                 Result = false;
             }
@@ -1008,7 +1006,7 @@ namespace tipi_ValiderRam
                             Unit.nbErrCodeAV++;
                         }
                         //Verifier Nbre (optionnel)
-                        if (apl(Trim(LigneRam.Substring(347 + 31 * i, 2)), "") != 0 || apl(LigneRam.Substring(347 + 31 * i, 2), "00") != 0)
+                        if (apl(Trim(LigneRam.Substring(347 + 31 * i, 2)), "") != 0 && apl(LigneRam.Substring(347 + 31 * i, 2), "00") != 0)
                             if (!ChampValide(LigneRam.Substring(347 + 31 * i, 2), 2, 2, false))
                             {
                                 MessageErr = MessageErr + " Err: NBRE (" + LigneRam.Substring(347 + 31 * i, 2) + ")";
@@ -1063,8 +1061,7 @@ namespace tipi_ValiderRam
 
         private void ToolButtonRechercher_Click()
         {
-            OpenFileDialog.ShowDialog();
-            if (apl(OpenFileDialog.FileName, "") != 0)
+            if (OpenFileDialog.ShowDialog() == DialogResult.OK && apl(OpenFileDialog.FileName, "") != 0)
             {
                 TextBoxRam.Text = OpenFileDialog.FileName;
                 // The .SAL test ignores case through UpperCase, and any other extension goes to
@@ -1121,6 +1118,7 @@ namespace tipi_ValiderRam
                     i++;
                 } while (!(i == IntWk));
             }
+            FontImpr.Dispose();
         }
 
         private void FormValiderRam_KeyPress(object sender, KeyPressEventArgs e)

@@ -43,8 +43,8 @@ namespace tipi_ValiderSal
 				// The data file is then tried without an extension and then with ".dat".
 				s = new StreamReader(tipi_global.Unit.ParmDirRalnevo + "\\" + leSal);
 				leDat = s.ReadLine();
-				leDat = leDat.Substring(22, 8);
 				TObjectHelper.Free(s);
+				leDat = leDat.Substring(22, 8);
 				//// Salaire       //// Data
 				FichierSal = leSal;
 				string fichierData;

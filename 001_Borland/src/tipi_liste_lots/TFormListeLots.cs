@@ -506,22 +506,21 @@ public class TFormListeLots : Form {
 	}
 
 	/// <summary>
-	/// Counts checked lines whose text contains "." plus Extension. The case is used as given, with
-	/// no uppercasing.
+	/// Counts checked lines whose text contains "." plus Extension, whatever the case of either.
 	/// </summary>
 	internal int NombreDeFichiers(string Extension) {
 		int j;
 		int Res = 0;
 		int stop;
 
-		Extension = "." + Extension;
+		Extension = "." + SysUtils.UpperCase(Extension);
 		{
 			stop = ListBox.Items.Count - 1;
 			j = 0;
 			if(stop >= j) {
 				stop++;
 				do {
-					if(ListBox.GetItemChecked(j) && Borland.Delphi.System.Unit.Pos(Extension, ListBox.Items[j].ToString()) > 0)
+					if(ListBox.GetItemChecked(j) && Borland.Delphi.System.Unit.Pos(Extension, SysUtils.UpperCase(ListBox.Items[j].ToString())) > 0)
 						Res++;
 					j++;
 				} while(j != stop);
