@@ -152,7 +152,7 @@ namespace CyberRalnevo.Tests
 		}
 
 		[Fact]
-		public void GetDateLimiteEpuration_IsTodayLessTheDaysKept_OrNowWhenTheyAreNoNumber()
+		public void GetDateLimiteEpuration_IsTodayLessTheDaysKept_OrKeepsAllWhenTheyAreNoNumber()
 		{
 			using (var main = new tipi_principale.TFormPrincipale())
 			{
@@ -161,8 +161,8 @@ namespace CyberRalnevo.Tests
 
 				Assert.InRange(daysAgo("30"), 29.99, 30.01);
 				Assert.InRange(daysAgo("0"), -0.01, 0.01);
-				Assert.InRange(daysAgo("trente"), -0.01, 0.01);
-				Assert.InRange(daysAgo(""), -0.01, 0.01);
+				Assert.True(daysAgo("trente") > 36500);
+				Assert.True(daysAgo("") > 36500);
 			}
 		}
 	}

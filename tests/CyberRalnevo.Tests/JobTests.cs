@@ -47,6 +47,23 @@ namespace CyberRalnevo.Tests
 		}
 
 		/// <summary>
+		/// Job 12: the machine id and password that the server gave are saved with today's date,
+		/// and the program goes on with them.
+		/// </summary>
+		[Fact]
+		public void GenererIdentifiant_EnregistreEtGardeLeNouveau()
+		{
+			Jobs.Machine(null, W, "61234");
+			var f = new tipi_generer_ID.TFormGenererId();
+			Assert.True((bool)typeof(tipi_generer_ID.TFormGenererId).GetMethod("EcrireLidentifiant", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.Invoke(f, new object[] { "M900000002", "machine2" }));
+
+			Assert.Equal(new[] { "M900000002", "machine2", Jobs.Aujourdhui }, new[] { Jobs.Lire(W, "IDMachine"), Jobs.Lire(W, "PWMachine"), Jobs.Lire(W, "DateMotDePasse") });
+			Assert.Equal(new[] { "M900000002", "machine2", Jobs.Aujourdhui }, new[] { tipi_global.Unit.ParmIdMachine, tipi_global.Unit.ParmPwMachine, tipi_global.Unit.ParmDateMotDePasse });
+			f.Dispose();
+		}
+
+		/// <summary>
 		/// Job 11: ACTIVERID SERVEUR, and a MANUEL start once the password is older than a day,
 		/// swap the machine password for a new one that the server makes current, the old one
 		/// void; a MANUEL start the same day keeps it.

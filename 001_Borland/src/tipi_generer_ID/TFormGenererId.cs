@@ -236,6 +236,9 @@ namespace tipi_generer_ID
             {
                 fFormParam = new tipi_parametres.TFormParametres();
                 fFormParam.ReadConfiguration();
+                fFormParam.IdMachineFromParm = NvIdMachine;
+                fFormParam.PwMachineFromParm = NvPwMachine;
+                fFormParam.DateMotDePasseFromParm = NvDate;
 
                 // pousser le tout en memoire
                 tipi_global.Unit.ParmUser = fFormParam.UserFromParm;
@@ -252,9 +255,6 @@ namespace tipi_generer_ID
                 tipi_global.Unit.cDirRalnevo = tipi_global.Unit.ParmDirRalnevo + "\\";
 
 
-                fFormParam.IdMachineFromParm = NvIdMachine;
-                fFormParam.PwMachineFromParm = NvPwMachine;
-                fFormParam.DateMotDePasseFromParm = NvDate;
                 fFormParam.WriteConfiguration();
                 fFormParam.Dispose();
             }

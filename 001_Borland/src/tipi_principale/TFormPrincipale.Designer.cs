@@ -603,8 +603,9 @@ namespace tipi_principale
                     MessageBox.Show("Le fichier CyberRalnevo.pdf est introuvable !",
                                     "Erreur CyberRALNEVO", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
-            catch (Exception)
+            catch (Exception E)
             {
+                MessageBox.Show(E.Message, "Erreur CyberRALNEVO", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -891,7 +892,7 @@ namespace tipi_principale
             Global.LogTransmission(Global.PathFichierLog, "Envoi de factures", FichierZipToSend, vRetour,
                                    ref vMessErreur, ref vMessException, vNoTransaction, vResultat);
             string vMessLots, vMessSucces;
-            TStringList vListeZip = null;
+            TStringList vListeZip = new TStringList();
             if (string.IsNullOrEmpty(vMessErreur) && string.IsNullOrEmpty(vMessException))
             {
                 Global.LogListe("ENVOIDELOT", vNoTransaction, "");
@@ -901,7 +902,6 @@ namespace tipi_principale
                     Global.ListerContenuDuZip(PathFichZipToSend, Path.GetDirectoryName(PathFichZipToSend) + "tmpZip",
                                               "*.xml", 12, ref vListeZip);
                     Global.listeFichTransmis = vListeZip;
-                    vListeZip.Free();
                     Directory.Delete(Path.GetDirectoryName(PathFichZipToSend) + "tmpZip", true);
                     vMessSucces = "Envoi du Zip existant avec succès. ";
                 }
@@ -1207,7 +1207,8 @@ namespace tipi_principale
             }
             catch (Exception)
             {
-                result = System.DateTime.Now;
+                // Without a number of days to keep, nothing is old enough to be purged.
+                result = System.DateTime.MinValue;
             }
 
             return result;

@@ -425,14 +425,14 @@ namespace tipi_soap
 
 		/// <summary>
 		/// Copies the stream into the file, replacing any existing one, in chunks of up to 4096
-		/// bytes until a read returns 0. Any exception gives false; the streams are then left
-		/// unclosed, and the file may be partly written.
+		/// bytes until a read returns 0. Any exception gives false; the streams are then closed,
+		/// and the file may be partly written.
 		/// </summary>
 		public static bool SaveAttachment(Stream MyStream, string NomDuFichier)
 		{
 			int ReadCount;
-			BinaryReader MyBinaryReader;
-			BinaryWriter MyBinaryWriter;
+			BinaryReader MyBinaryReader = null;
+			BinaryWriter MyBinaryWriter = null;
 			// The buffer holds 4097 bytes, but each read asks for at most 4096.
 			byte[] byteBuffer = new byte[4097];
 			bool Result;
@@ -457,6 +457,8 @@ namespace tipi_soap
 			}
 			catch (Exception)
 			{
+				if (MyBinaryReader != null) MyBinaryReader.Close();
+				if (MyBinaryWriter != null) MyBinaryWriter.Close();
 				Result = false;
 			}
 			return Result;
