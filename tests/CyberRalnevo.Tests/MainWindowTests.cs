@@ -119,6 +119,8 @@ namespace CyberRalnevo.Tests
 				}))
 					Desktop.Click(main, "ButtonParm");
 				Assert.Contains("User=ABC61234", File.ReadAllText(ini));
+				// The password is not kept as it was typed.
+				Assert.DoesNotContain("<password>", File.ReadAllText(ini));
 
 				using (var dialog = new tipi_parm.FormParametres())
 				{

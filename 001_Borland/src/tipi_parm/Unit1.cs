@@ -4,6 +4,8 @@ namespace tipi_parm {
 	using System.ComponentModel;
 	using System.Windows.Forms;
 	using System.Runtime.CompilerServices;
+	using System.Security.Cryptography;
+	using System.Text;
 	using Borland.Vcl;
 
 	/// <summary>
@@ -175,7 +177,8 @@ namespace tipi_parm {
 		public void WriteConfiguration() {
 			Borland.Vcl.IniFiles.TIniFile iniFile = new Borland.Vcl.IniFiles.TIniFile("t:\\tip-i\\source\\tipi.ini");
 			iniFile.WriteString("parametres", "User", this.TextBoxUser.Text);
-			iniFile.WriteString("parametres", "Password", this.TextBoxPassword.Text);
+			// The password is kept protected with the key of the user who saves it.
+			iniFile.WriteString("parametres", "Password", Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(this.TextBoxPassword.Text), null, DataProtectionScope.CurrentUser)));
 			iniFile.WriteString("parametres", "NoIntervenant", this.TextBoxNoIntervenant.Text);
 			iniFile.WriteString("parametres", "NoDevpr", this.TextBoxNoDevpr.Text);
 			iniFile.Free();
@@ -184,7 +187,14 @@ namespace tipi_parm {
 		public void ReadConfiguration() {
 			Borland.Vcl.IniFiles.TIniFile iniFile = new Borland.Vcl.IniFiles.TIniFile("t:\\tip-i\\source\\tipi.ini");
 			this.TextBoxUser.Text = iniFile.ReadString("parametres", "User", "");
-			this.TextBoxPassword.Text = iniFile.ReadString("parametres", "Password", "");
+			string password = iniFile.ReadString("parametres", "Password", "");
+			try {
+				password = Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(password), null, DataProtectionScope.CurrentUser));
+			}
+			catch (Exception) {
+				// A password saved before it was protected is read as it stands.
+			}
+			this.TextBoxPassword.Text = password;
 			this.TextBoxNoIntervenant.Text = iniFile.ReadString("parametres", "NoIntervenant", "");
 			this.TextBoxNoDevpr.Text = iniFile.ReadString("parametres", "NoDevpr", "");
 			iniFile.Free();
@@ -240,6 +250,7 @@ namespace tipi_main {
 
 			t1 = new tipi_parm.FormParametres();
 			t1.ShowDialog();
+			t1.Dispose();
 		}
 		/// <summary>
 		/// Clean up any resources being used.
