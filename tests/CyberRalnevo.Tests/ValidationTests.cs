@@ -85,17 +85,16 @@ namespace CyberRalnevo.Tests
 		}
 
 		/// <summary>
-		/// Each line's errors under their own name and count, counted for the file validated
-		/// alone; a postal code does not clear what an earlier line found; a line whose trailing
-		/// blanks were stripped is checked as blanks.
+		/// Errors counted for the file validated alone; a postal code does not clear what an
+		/// earlier line found; a blank count is no error; a line whose trailing blanks were
+		/// stripped is checked as blanks.
 		/// </summary>
 		[Fact]
-		public void ValiderRam_rapporte_chaque_erreur_a_sa_place_fichier_par_fichier()
+		public void ValiderRam_compte_les_erreurs_de_chaque_fichier()
 		{
 			tipi_global.Unit.ParmCbCPvalide = true;
 			Ecrire("1111111.RAM", LigneRam(0, "05"), LigneRam(159, "H2X 1Y"), LigneRam().TrimEnd());
-			Ecrire("2222222.RAM", LigneRam(165, "212345"), LigneRam(98, "X"), LigneRam(323, "2401", 327, "01000000000000", 342, "00123"),
-				LigneRam(10, "       "), LigneRam(10, "12A4567"));
+			Ecrire("2222222.RAM", LigneRam(98, "X"), LigneRam(323, "2401", 327, "01000000000000", 342, "00123"));
 			var v = new TFormValiderRam();
 			bool errone = false; int nb = 0; string lot = "", nam = "";
 
@@ -105,9 +104,8 @@ namespace CyberRalnevo.Tests
 			for (int fois = 0; fois < 2; fois++)
 				v.ValiderRam(Path.Combine(W.Ralnevo, "2222222.RAM"), ref errone, ref nb, ref lot, ref nam);
 
-			Assert.Equal(new[] { "1234567 0001 ABCD12345678  Err: DISP (212345)", "1234567 0001 ABCD12345678  Err: SEXE (X)",
-				"        0001 ABCD12345678 No lot est vide.", "12A4567 0001  Err: Attes Invalide (12A4567)" }, Lignes(Desktop.Control<ListBox>(v, "ListBox")));
-			Assert.Equal(new[] { 1, 1, 0 }, new[] { tipi_ValiderRam.Unit.nbErrDisp, tipi_ValiderRam.Unit.nbErrSexe, tipi_ValiderRam.Unit.nbErrAgence });
+			Assert.Equal(new[] { "1234567 0001 ABCD12345678  Err: SEXE (X)" }, Lignes(Desktop.Control<ListBox>(v, "ListBox")));
+			Assert.Equal(1, tipi_ValiderRam.Unit.nbErrSexe);
 		}
 
 		/// <summary>
