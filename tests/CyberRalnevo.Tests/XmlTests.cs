@@ -76,19 +76,19 @@ namespace CyberRalnevo.Tests
 	/// </summary>
 	public class XmlTests : EnProcessus
 	{
-		/// <summary>The messages shown while zipping: none, unless a test expects one.</summary>
-		private string[] Vus = new string[0];
+		/// <summary>How many messages zipping shows (none, unless a test expects some), and what they said.</summary>
+		private int Attendus;
+		private string[] Vus;
 
 		private string Zipper(char prog, params string[] lots)
 		{
 			var liste = new TStringList();
 			foreach (string l in lots) liste.Add(l);
 			string zip = "";
-			int attendus = Vus.Length;
 			using (var d = new DialogAnswerer("OK"))
 			{
 				Assert.True(tipi_fichiers.Unit.ZipperXML(ref zip, ref prog, ref liste), string.Join(" / ", d.Seen));
-				Assert.Equal(attendus, d.Seen.Count);
+				Assert.Equal(Attendus, d.Seen.Count);
 				Vus = d.Seen.ToArray();
 			}
 			Assert.Empty(Directory.GetFiles(W.Ralnevo, "*.xml"));
@@ -192,7 +192,7 @@ namespace CyberRalnevo.Tests
 			// Too short for its form: the error is shown, and the other batches are still sent.
 			Lot("2222222", "X2222222", ".vac");
 			Ecrire("X2222222", Ligne(200, 0, "042", 9, "2222222"));
-			Vus = new[] { "" };
+			Attendus = 1;
 
 			string zip = Zipper('V', "1234567.vac", "2222222.vac", "1111111.vac", "7654321.vac");
 
