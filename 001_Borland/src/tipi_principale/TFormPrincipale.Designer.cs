@@ -892,13 +892,14 @@ namespace tipi_principale
             Global.LogTransmission(Global.PathFichierLog, "Envoi de factures", FichierZipToSend, vRetour,
                                    ref vMessErreur, ref vMessException, vNoTransaction, vResultat);
             string vMessLots, vMessSucces;
-            TStringList vListeZip = new TStringList();
+            TStringList vListeZip = null;
             if (string.IsNullOrEmpty(vMessErreur) && string.IsNullOrEmpty(vMessException))
             {
                 Global.LogListe("ENVOIDELOT", vNoTransaction, "");
                 vMessSucces = "Envoi complété avec succès. ";
                 if (DelphiSystem.ParamStr(2) != "SERVEUR" && Global.ZipExistant)
                 {
+                    vListeZip = new TStringList();
                     Global.ListerContenuDuZip(PathFichZipToSend, Path.GetDirectoryName(PathFichZipToSend) + "tmpZip",
                                               "*.xml", 12, ref vListeZip);
                     Global.listeFichTransmis = vListeZip;
